@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class C_HUDShopMain : MonoBehaviour
+{
+    [HideInInspector]
+    public PanelTween PT;
+    public static C_HUDShopMain I = null;
+
+    void OnEnable()
+    {
+        I = this;
+        PT = GetComponent<PanelTween>();
+    }
+
+    /// <summary>
+    /// Fades the main menu in and this panel out together.
+    /// </summary>
+    public void OnCloseShopMain()
+    {
+        UIManager.I.FadeInContainers(new PanelTween[] { C_HUDMainMenu.I.PT });
+        UIManager.I.FadeOutContainers(new PanelTween[] { C_HUDShopMain.I.PT });
+    }
+}
