@@ -40,6 +40,12 @@ public class LevelButton : MonoBehaviour {
 			lockSprite.SetActive(myLevelLocked);
 		}
 
+		// The stars start active, so they are cleared first, as SetLevelGroupRateState does.
+		for(int t = 0; t< levelRateSprites.Count; t++) 
+		{
+			levelRateSprites[t].SetActive(false);
+		}
+
 		// A rating higher than the number of star sprites throws.
 		for(int t = 0; t< (myLevelRating); t++) 
 		{
