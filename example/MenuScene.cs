@@ -111,13 +111,13 @@ public static class MenuScene
 	{
 		string[] words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 		GameObject target = GameObject.Find(words[0]);
-		MethodInfo method = target == null ? null : target.GetComponents<Component>().Select(c => c.GetType().GetMethods().FirstOrDefault(m => m.Name == words[1] && !m.IsStatic)).FirstOrDefault(m => m != null);
-		if (target == null || method == null)
+		var found = target == null ? null : target.GetComponents<Component>().Select(c => new { component = c, method = c.GetType().GetMethods().FirstOrDefault(m => m.Name == words[1] && !m.IsStatic) }).FirstOrDefault(f => f.method != null);
+		if (found == null)
 		{
 			Console.WriteLine(target == null ? "No object named " + words[0] : words[0] + " has no method " + words[1]);
 			return;
 		}
-		try { method.Invoke(target.GetComponent(method.DeclaringType), Args(method.GetParameters(), words)); }
+		try { found.method.Invoke(found.component, Args(found.method.GetParameters(), words)); }
 		catch (Exception e) { Console.WriteLine(line + " failed: " + (e.InnerException ?? e).Message); }
 	}
 
