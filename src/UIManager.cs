@@ -64,7 +64,7 @@ public class UIManager : MonoBehaviour
     /// </summary>
     public void FadeOutAllContainers()
     {
-        foreach(PanelTween pt in FindObjectsOfType(typeof(PanelTween)).Cast<PanelTween>())
+        foreach(PanelTween pt in FindObjectsOfType(typeof(PanelTween)))
         {
             pt.FadeContainerOut();
         }
