@@ -8,7 +8,7 @@ using Object = UnityEngine.Object;
 // The stand-in scene and the scripts' static I fields are shared.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>One test a job of JOBS.md, in the menu scene the example builds, then the rules they rest on.</summary>
+/// <summary>Each menu task, in the scene the example builds, then the rules they rest on.</summary>
 public class MenuTests
 {
 	public MenuTests()
